@@ -549,9 +549,7 @@ namespace WinPrinting
 					for (int i = 0; i < numofPlays; i++)
 					{
 						e.Graphics.DrawString(_details[i].Item, _printFontDetailsDataBold, Brushes.Black, (float)xStart, (float)ypos);
-						// The quantity sits at xItem twice over, that is 80 from xStart, not under
-						// the header's "Qt" drawn at xItem.
-						e.Graphics.DrawString("*" + _details[i].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem + xItem), (float)ypos);
+						e.Graphics.DrawString("*" + _details[i].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem), (float)ypos);
 						ypos += intOffset_Smallest;
 
 					}
