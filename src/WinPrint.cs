@@ -444,12 +444,12 @@ namespace WinPrinting
 			else if (_SelectedReport == ReportType.TicketPrint)
 			{
 				String prnString = _printBrandName;
-				SizeF s = e.Graphics.MeasureString(prnString, _printFontReportDatas);
+				SizeF s = e.Graphics.MeasureString(prnString, _printFontHeader);
 				e.Graphics.DrawString(prnString, _printFontHeader, Brushes.Black, ((intDocumentSize - s.Width) / 2), (float)ypos);
 				ypos += intOffset_Small;
 
 				 prnString = "GST No.-" + _printGSTNo;
-				 s = e.Graphics.MeasureString(_printGSTNo, _printFontDetailsDatacolm);
+				 s = e.Graphics.MeasureString(prnString, _printFontDetailsDatacolm);
 				e.Graphics.DrawString(prnString, _printFontDetailsDatacolm, Brushes.Black, (float)((intDocumentSize - s.Width) / 2), (float)ypos);
 				ypos += intOffset_Small;
 
@@ -589,6 +589,7 @@ namespace WinPrinting
 					// width. For example, a 150 wide image is drawn 165 wide at x = (200 - 165) /
 					// 2 = 17.5.
 					e.Graphics.DrawImage(img, (intDocumentSize - img.Width* (float)1.1) / 2, ypos, (img.Width) * (float)1.1, img.Height);
+					img.Dispose();
 					// The caption is placed intBarcodeHeight below the image top, so it lines up
 					// only while the drawn height matches the requested height.
 					ypos += intBarcodeHeight;
@@ -612,7 +613,7 @@ namespace WinPrinting
 			else if (_SelectedReport == ReportType.ResultPrint)
 			{
 				String prnString = _printBrandName;
-				SizeF s = e.Graphics.MeasureString(prnString, _printFontReportDatas);
+				SizeF s = e.Graphics.MeasureString(prnString, _printFontHeader);
 				e.Graphics.DrawString(prnString, _printFontHeader, Brushes.Black, ((intDocumentSize - s.Width) / 2), (float)ypos);
 				ypos += intOffset_Small;
 
