@@ -293,6 +293,7 @@ namespace WinPrinting
 			Image logoImge = Resources.LogoN;
 			e.Graphics.DrawImage(logoImge, ((intDocumentSize - logoImge.Width) / 2), ypos, logoImge.Width, logoImge.Height );
 			ypos += logoImge.Height;
+			logoImge.Dispose();
 
 			#region Cancel Report
 			if (_SelectedReport == ReportType.CancelPrint)
