@@ -290,10 +290,10 @@ namespace WinPrinting
 			int xStart = intMargin;
 			int ypos = intMargin;
 			// The embedded logo is always used, whatever logo string the caller passed.
-			Image logoImge = Resources.LogoN;
-			e.Graphics.DrawImage(logoImge, ((intDocumentSize - logoImge.Width) / 2), ypos, logoImge.Width, logoImge.Height );
-			ypos += logoImge.Height;
-			logoImge.Dispose();
+			Image logoImage = Resources.LogoN;
+			e.Graphics.DrawImage(logoImage, ((intDocumentSize - logoImage.Width) / 2), ypos, logoImage.Width, logoImage.Height );
+			ypos += logoImage.Height;
+			logoImage.Dispose();
 
 			#region Cancel Report
 			if (_SelectedReport == ReportType.CancelPrint)
@@ -483,18 +483,18 @@ namespace WinPrinting
 
 				
 				// Header column offsets for three item/quantity pairs per row. Each must line up
-				// with the matching xItem offsets used for the data rows below.
-				int xItemTitle = 44;
+				// with the matching offsets used for the data rows below.
+				int xQntyTitle = 44;
 				int xItemTitle2 = 66;
-				int xItemTitle3 = 108;
-				int xItemTitle4 = 130;
-				int xItemTitle5 = 172;
+				int xQntyTitle2 = 108;
+				int xItemTitle3 = 130;
+				int xQntyTitle3 = 172;
 
-				int xItem = 40;
-				int xItem3 = 67;
-				int xItem5 = 105;
-				int xItem4 = 132;
-				int xItem6 = 170;
+				int xQnty = 40;
+				int xItem2 = 67;
+				int xQnty2 = 105;
+				int xItem3 = 132;
+				int xQnty3 = 170;
 
 				// Double-row mode packs three items per line. Otherwise there is one item per line
 				// with one quantity column.
@@ -502,17 +502,17 @@ namespace WinPrinting
 				{
 
 					e.Graphics.DrawString("Co Ac", _printFontDetailsDatacolm, Brushes.Black, (float)xStart, (float)ypos);
-					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xItemTitle), (float)ypos);
+					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xQntyTitle), (float)ypos);
 					e.Graphics.DrawString("Co Ac", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xItemTitle2), (float)ypos);
-					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xItemTitle3), (float)ypos);
-					e.Graphics.DrawString("Co Ac", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xItemTitle4), (float)ypos);
-					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xItemTitle5), (float)ypos);
+					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xQntyTitle2), (float)ypos);
+					e.Graphics.DrawString("Co Ac", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xItemTitle3), (float)ypos);
+					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xQntyTitle3), (float)ypos);
 
 				}
 				else
 				{
 					e.Graphics.DrawString("Co Ac", _printFontDetailsDatacolm, Brushes.Black, (float)xStart, (float)ypos);
-					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xItem), (float)ypos);
+					e.Graphics.DrawString("Qt", _printFontDetailsDatacolm, Brushes.Black, (float)(xStart + xQnty), (float)ypos);
 				}
 				ypos += intOffset_Small;
 
@@ -528,17 +528,17 @@ namespace WinPrinting
 					for (int i = 0; i < numofPlays; i += 3)
 					{
 						e.Graphics.DrawString(_details[i].Item, _printFontDetailsDataBold, Brushes.Black, (float)xStart, (float)ypos);
-						e.Graphics.DrawString("*" + _details[i].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem), (float)ypos);
+						e.Graphics.DrawString("*" + _details[i].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xQnty), (float)ypos);
 
 						if(i < numofPlays-1)
 						{
-							e.Graphics.DrawString(_details[i+1].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem3), (float)ypos);
-							e.Graphics.DrawString("*" + _details[i+1].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem5), (float)ypos);
+							e.Graphics.DrawString(_details[i+1].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem2), (float)ypos);
+							e.Graphics.DrawString("*" + _details[i+1].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xQnty2), (float)ypos);
 						}
 						if (i < numofPlays - 2)
 						{
-							e.Graphics.DrawString(_details[i+2].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem4), (float)ypos);
-							e.Graphics.DrawString("*" + _details[i+2].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem6), (float)ypos);
+							e.Graphics.DrawString(_details[i+2].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem3), (float)ypos);
+							e.Graphics.DrawString("*" + _details[i+2].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xQnty3), (float)ypos);
 
 						}
 						
@@ -550,7 +550,7 @@ namespace WinPrinting
 					for (int i = 0; i < numofPlays; i++)
 					{
 						e.Graphics.DrawString(_details[i].Item, _printFontDetailsDataBold, Brushes.Black, (float)xStart, (float)ypos);
-						e.Graphics.DrawString("*" + _details[i].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem), (float)ypos);
+						e.Graphics.DrawString("*" + _details[i].Qnty, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xQnty), (float)ypos);
 						ypos += intOffset_Smallest;
 
 					}
@@ -630,8 +630,8 @@ namespace WinPrinting
 				// Result columns sit 25 apart, starting 25 from xStart, so four entries span about
 				// 100 units of the 200 width.
 				int xItem = 25;
-				int xItem3 = 50;
-				int xItem5 = 75;
+				int xItem2 = 50;
+				int xItem3 = 75;
 				int xItem4 = 100;
 
 				int numofPlays = _details.Count;
@@ -646,11 +646,11 @@ namespace WinPrinting
 
 						if (i < numofPlays - 1)
 						{
-							e.Graphics.DrawString(_details[i + 1].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem3), (float)ypos);
+							e.Graphics.DrawString(_details[i + 1].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem2), (float)ypos);
 						}
 						if (i < numofPlays - 2)
 						{
-							e.Graphics.DrawString(_details[i + 2].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem5), (float)ypos);
+							e.Graphics.DrawString(_details[i + 2].Item, _printFontDetailsDataBold, Brushes.Black, (float)(xStart + xItem3), (float)ypos);
 
 						}
 						if (i < numofPlays - 3)
