@@ -451,7 +451,7 @@ namespace WinPrinting
 
 				 prnString = "GST No.-" + _printGSTNo;
 				 s = e.Graphics.MeasureString(prnString, _printFontDetailsDatacolm);
-				e.Graphics.DrawString(prnString, _printFontDetailsDatacolm, Brushes.Black, (float)((intDocumentSize - s.Width) / 2), (float)ypos);
+				e.Graphics.DrawString(prnString, _printFontDetailsDatacolm, Brushes.Black, (intDocumentSize - s.Width) / 2, (float)ypos);
 				ypos += intOffset_Small;
 
 
@@ -580,16 +580,11 @@ namespace WinPrinting
 				//Start Print Barcode
 				if (!String.IsNullOrEmpty(_barcode))
 				{
-					BarcodeDraw draw;
-					Image img;
-
-
-					draw = BarcodeDrawFactory.GetSymbology(BarcodeSymbology.Code128);
-					img = draw.Draw(_barcode, intBarcodeHeight);
+					Image img = BarcodeDrawFactory.GetSymbology(BarcodeSymbology.Code128).Draw(_barcode, intBarcodeHeight);
 					// The image is stretched to 1.1 times its width and centred on that stretched
 					// width. For example, a 150 wide image is drawn 165 wide at x = (200 - 165) /
 					// 2 = 17.5.
-					e.Graphics.DrawImage(img, (intDocumentSize - img.Width* (float)1.1) / 2, ypos, (img.Width) * (float)1.1, img.Height);
+					e.Graphics.DrawImage(img, (intDocumentSize - img.Width * 1.1f) / 2, ypos, img.Width * 1.1f, img.Height);
 					img.Dispose();
 					// The caption is placed intBarcodeHeight below the image top, so it lines up
 					// only while the drawn height matches the requested height.
