@@ -606,6 +606,8 @@ namespace WinPrinting
 
 				}
 			}
+			#endregion
+			#region Result print
 			else if (_SelectedReport == ReportType.ResultPrint)
 			{
 				String prnString = _printBrandName;
@@ -668,13 +670,13 @@ namespace WinPrinting
 				}
 
 			}
+			#endregion
 
 
 
 		}
-#endregion
+		#endregion
 	}
-	#endregion
 
 
 	class PrintResultItems
